@@ -135,8 +135,7 @@ namespace WPF_LibrosFamosos
                     // The sender is the row's Image, and its DataContext is that row's book, which
                     // need not be the selected row.
                     libros lb = (sender as FrameworkElement).DataContext as libros;
-                    resenhas rs = lb.resenhas;
-                    cat.EliminarLibro(lb, rs);
+                    cat.EliminarLibro(lb, lb.resenhas);
                 }                           
             }
             catch (ArgumentException ex)

@@ -196,7 +196,7 @@ namespace WPF_LibrosFamosos
         }
 
         //Este evento es para mostrar informacion de la tercera ventana (wndLibros)
-        private void btnInformation_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void imgInformacion_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             try
             {

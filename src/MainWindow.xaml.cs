@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using WPF_LibrosFamosos;
-
 namespace WPF_LibrosFamosos
 {
     /// <summary>
